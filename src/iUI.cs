@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Adds no behaviour to the object it is on.
+/// </summary>
+public class iUI : MonoBehaviour {
+}
