@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using KGFUtils.Settings;
 
 /// <summary>
 /// Fixed data for one house, exposed through HouseInterface. All members return constants or

@@ -7,13 +7,22 @@ public class HouseSave {
 	private int house_id;
 	private byte[] house_save;
 
+	/// <summary>
+	/// Room save states; 2 is a room entered but not cleared.
+	/// </summary>
+	public enum HouseObj {
+		UNLOCK = 0,
+		UNFINISHED = 1,
+		FINISHED = 3
+	}
+
 	public HouseSave(int id) {
 		this.house_id = id;
 		// id is 1-based, so house 1 reads house_data[0].
 		int len = Global.getInst.getGameManager().house_data[id-1].getRoomCount();
 		if(PlayerPrefs.HasKey("house" + house_id)) {
 			try {
-				house_save = (byte[])pritaza.Utils.decode(PlayerPrefs.GetString("house" + house_id, string.Empty), true);
+				house_save = (byte[])dml.Utils.decode(PlayerPrefs.GetString("house" + house_id, string.Empty), true);
 				// A saved array whose length no longer matches the room count is discarded rather
 				// than reused.
 				if(len != house_save.Length) {
@@ -43,6 +52,6 @@ public class HouseSave {
 	/// </summary>
 	public void setRoomSave(int room_idx, byte save) {
 		house_save[room_idx] = save;
-		PlayerPrefs.SetString("house" + house_id, pritaza.Utils.encode(house_save, true));
+		PlayerPrefs.SetString("house" + house_id, dml.Utils.encode(house_save, true));
 	}
 }

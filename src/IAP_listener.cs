@@ -81,12 +81,13 @@ public class IAP_listener : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// A lock failure shows cant_buy. Any other failure, known coin pack or not, hides wait and
-	/// shows buy_fail if it exists.
+	/// A lock failure hides wait and shows cant_buy. Any other failure, known coin pack or not,
+	/// hides wait and shows buy_fail if it exists.
 	/// </summary>
 	void OnPurchaseFailed(string product_id) {
 		if(product_id.Equals("feature.lock")) {
 			if(Camera.main.transform.Find("cant_buy") != null) {
+				Camera.main.transform.Find("wait").gameObject.SetActive(false);
 				Camera.main.transform.Find("buy_lock").gameObject.SetActive(false);
 				Camera.main.transform.Find("not_buy_yet").gameObject.SetActive(false);
 				Camera.main.transform.Find("cant_buy").gameObject.SetActive(true);
@@ -115,7 +116,7 @@ public class IAP_listener : MonoBehaviour {
 	/// </summary>
 	void OnRestored(string product_id) {
 		if(Camera.main.transform.Find("buy_lock") != null) {
-			if(pritaza.IAP.instance.IsPurchased("feature.lock")) {
+			if(dml.IAP.instance.IsPurchased("feature.lock")) {
 				Camera.main.transform.Find("wait").gameObject.SetActive(false);
 				Camera.main.transform.Find("cant_buy").gameObject.SetActive(false);
 				Camera.main.transform.Find("buy_lock").gameObject.SetActive(false);

@@ -9,7 +9,7 @@ public class LockTable : MonoBehaviour {
 
 	void OnMouseUpAsButton() {
 		// Available if the lock is purchased, and also free in house 1 room 29.
-		if(pritaza.IAP.instance.IsPurchased("feature.lock") || (Global.getInst.getGameManager().getHouse() == 1 &&
+		if(dml.IAP.instance.IsPurchased("feature.lock") || (Global.getInst.getGameManager().getHouse() == 1 &&
 														    Global.getInst.getGameManager().getRoom() == 29)) {
 			m = Global.getInst.getGameManager().stage.mark;
 			l = Global.getInst.getGameManager().stage.m_lock;

@@ -279,8 +279,8 @@ public class MaidHelp : MonoBehaviour {
 		Global.getInst.getGameManager().maid_notice.transform.Find("maid_talk").Find("notice_help2").gameObject.SetActive(false);
 		Global.getInst.getGameManager().maid_notice.transform.Find("maid_talk").Find("notice_help1").gameObject.SetActive(false);
 		Global.getInst.getGameManager().maid_notice.transform.Find("maid_talk").Find("close").gameObject.SetActive(false);
-		// The check is for ShopBonus, but UpdateShop is called on ShopButton.
-		if(Global.getInst.getGameManager().maid_notice.transform.Find("maid_talk").Find("shop").GetComponent<ShopBonus>() != null)
+		// UpdateShop is called only when the shop has a ShopButton.
+		if(Global.getInst.getGameManager().maid_notice.transform.Find("maid_talk").Find("shop").GetComponent<ShopButton>() != null)
 			Global.getInst.getGameManager().maid_notice.transform.Find("maid_talk").Find("shop").GetComponent<ShopButton>().UpdateShop();
 	}
 

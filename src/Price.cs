@@ -7,6 +7,6 @@ public class Price : MonoBehaviour {
 	void Start () {
         // product_id must name a product known to IAP; the label shows its price string.
         transform.GetComponent<TextMesh>().text =
-            pritaza.IAP.instance.GetProductDetails(product_id).price;
+            dml.IAP.instance.GetProductDetails(product_id).price;
     }
 }

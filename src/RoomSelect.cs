@@ -76,6 +76,7 @@ public class RoomSelect : MonoBehaviour {
 		if(save_data==0){
 			if(!room_unlock.activeInHierarchy){
 				room_unlock.SetActive(true);			
+				room_unlock.transform.Find("unlock").GetComponent<RoomUnlock>().room_unlock = gameObject;
 			}
 		}else{
 			// The first room ever entered sets tutorial to 4, once.

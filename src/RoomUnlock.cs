@@ -18,6 +18,7 @@ public class RoomUnlock : MonoBehaviour {
 			Camera.main.transform.Find("main_ui").transform.Find("coin").transform.Find("coin_count").GetComponent<CoinCount>().UpdateCoin();
 			// The unlock flag is stored under the house name plus "_" plus the room index.
 			PlayerPrefs.SetInt(Global.getInst.getGameManager().house_data[Global.getInst.getGameManager().getHouse()-1].getName() + "_"+idx, 1);
+			Global.getInst.getGameManager().getHouseSave(Global.getInst.getGameManager().getHouse()).setRoomSave(idx-1, (byte)HouseSave.HouseObj.UNFINISHED);
 			// init runs again so the door shows its new state right away.
 			room_unlock.GetComponent<RoomSelect>().init();
 			transform.parent.gameObject.SetActive(false);

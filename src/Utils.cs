@@ -42,7 +42,7 @@ public class Utils {
 	}
 
 	public static bool checkLink(int data, Def.MoveDir dir) {
-		return (data & dir_mask((int)dir)) != 0;
+		return (data & (int)dir) != 0;
 	}
 
 	/// <summary>
@@ -51,7 +51,7 @@ public class Utils {
 	public static bool moveFull(int data){
 		int count = 0;
 		for(int i=0;i<4;i++){
-			if(checkLink(data, (Def.MoveDir)i)) count ++;
+			if(checkLink(data, (Def.MoveDir)dir_mask(i))) count ++;
 			if(count >= 2) return true;
 		}
 		return false;
@@ -63,7 +63,7 @@ public class Utils {
 	public static bool moveOne(int data){
 		int count = 0;
 		for(int i=0;i<4;i++){
-			if(checkLink(data, (Def.MoveDir)i)) count ++;
+			if(checkLink(data, (Def.MoveDir)dir_mask(i))) count ++;
 			if(count >= 1) return true;
 		}
 		return false;
