@@ -94,13 +94,11 @@ namespace UnityEngine {
 	}
 
 	public class LineRenderer : Renderer {
-		public float startWidth, endWidth;
 		/// <summary>Host: the two points, for the text view.</summary>
 		public Vector3[] positions = new Vector3[2];
 
+		/// <summary>Nothing is drawn, so the width is not kept.</summary>
 		public void SetWidth(float start, float end) {
-			startWidth = start;
-			endWidth = end;
 		}
 
 		public void SetPosition(int index, Vector3 position) {

@@ -178,10 +178,6 @@ namespace UnityEngine {
 		public void StartCoroutine(string methodName) {
 			Engine.StartCoroutine(this, (IEnumerator)Engine.Call(this, methodName, null));
 		}
-
-		public void StartCoroutine(IEnumerator routine) {
-			Engine.StartCoroutine(this, routine);
-		}
 	}
 
 	/// <summary>Position and scale only (no rotation); setting the parent keeps the world position.</summary>
@@ -234,10 +230,6 @@ namespace UnityEngine {
 		}
 
 		public int childCount { get { return children.Count; } }
-
-		public Transform GetChild(int index) {
-			return children[index];
-		}
 
 		/// <summary>A child by name, or by an "a/b" path; active or not.</summary>
 		public Transform Find(string name) {

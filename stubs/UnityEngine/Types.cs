@@ -18,14 +18,9 @@ namespace UnityEngine {
 			return (float)Math.Sqrt((a.x - b.x) * (a.x - b.x) + (a.y - b.y) * (a.y - b.y));
 		}
 
-		public float magnitude { get { return Distance(this, new Vector2(0, 0)); } }
-
 		public static Vector2 operator +(Vector2 a, Vector2 b) { return new Vector2(a.x + b.x, a.y + b.y); }
 		public static Vector2 operator -(Vector2 a, Vector2 b) { return new Vector2(a.x - b.x, a.y - b.y); }
 		public static Vector2 operator *(Vector2 a, float d) { return new Vector2(a.x * d, a.y * d); }
-		public static Vector2 operator /(Vector2 a, float d) { return new Vector2(a.x / d, a.y / d); }
-		public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0); }
-		public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
 
 		public override string ToString() {
 			return string.Format("({0:0.0#}, {1:0.0#})", x, y);
@@ -49,17 +44,8 @@ namespace UnityEngine {
 
 		public float magnitude { get { return (float)Math.Sqrt(x * x + y * y + z * z); } }
 
-		public static float Distance(Vector3 a, Vector3 b) {
-			return (a - b).magnitude;
-		}
-
 		public static Vector3 Scale(Vector3 a, Vector3 b) {
 			return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z);
-		}
-
-		public static Vector3 Lerp(Vector3 a, Vector3 b, float t) {
-			t = Mathf.Clamp(t, 0, 1);
-			return a + (b - a) * t;
 		}
 
 		public static Vector3 MoveTowards(Vector3 current, Vector3 target, float maxDistanceDelta) {
@@ -73,9 +59,7 @@ namespace UnityEngine {
 
 		public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
 		public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
-		public static Vector3 operator -(Vector3 a) { return new Vector3(-a.x, -a.y, -a.z); }
 		public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
-		public static Vector3 operator *(float d, Vector3 a) { return a * d; }
 		public static Vector3 operator /(Vector3 a, float d) { return new Vector3(a.x / d, a.y / d, a.z / d); }
 		public static bool operator ==(Vector3 a, Vector3 b) { return (a - b).magnitude < 1e-5f; }
 		public static bool operator !=(Vector3 a, Vector3 b) { return !(a == b); }
@@ -133,14 +117,8 @@ namespace UnityEngine {
 		public static float Abs(float f) { return Math.Abs(f); }
 		public static int Abs(int i) { return Math.Abs(i); }
 		public static float Min(float a, float b) { return Math.Min(a, b); }
-		public static float Max(float a, float b) { return Math.Max(a, b); }
 		public static float Ceil(float f) { return (float)Math.Ceiling(f); }
 		public static int CeilToInt(float f) { return (int)Math.Ceiling(f); }
-		public static float Sqrt(float f) { return (float)Math.Sqrt(f); }
-
-		public static float Clamp(float value, float min, float max) {
-			return value < min ? min : value > max ? max : value;
-		}
 	}
 
 	public static class Random {
@@ -183,9 +161,7 @@ namespace UnityEngine {
 	}
 
 	public struct Touch {
-		public int fingerId;
 		public Vector2 position;
-		public Vector2 deltaPosition;
 	}
 
 	public static class Input {
@@ -208,15 +184,12 @@ namespace UnityEngine {
 			keys_down.Add(key);
 		}
 
-		/// <summary>Host: the fingers now on the screen (none to lift them); deltas follow from the last call.</summary>
+		/// <summary>Host: the fingers now on the screen (none to lift them).</summary>
 		public static void SetTouches(params Vector2[] positions) {
-			Touch[] now = new Touch[positions.Length];
+			touches = new Touch[positions.Length];
 			for(int i = 0; i < positions.Length; i++) {
-				now[i].fingerId = i;
-				now[i].position = positions[i];
-				now[i].deltaPosition = i < touches.Length ? positions[i] - touches[i].position : new Vector2(0, 0);
+				touches[i].position = positions[i];
 			}
-			touches = now;
 		}
 
 		internal static void EndFrame() {
