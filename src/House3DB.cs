@@ -61,8 +61,9 @@ public class House3DB : HouseInterface {
 	
 	/// <summary>
 	/// Resources.Load looks the path up under a Resources folder, without a file extension. It
-	/// returns null when no Sprite exists at that path. The lookup runs on every call; nothing is
-	/// stored in this class.
+	/// returns null when no Sprite exists at that path, so callers get null rather than an
+	/// exception if the asset is renamed or moved. The lookup runs on every call; nothing is stored
+	/// in this class.
 	/// </summary>
 	public Sprite getPic(){
 		return Resources.Load<Sprite>("_ui/house/house3");
