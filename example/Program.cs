@@ -109,7 +109,7 @@ public static class Play {
 		return string.Empty;
 	}
 
-	/// <summary>The text view: an active object a line, with its sprite, text or line.</summary>
+	/// <summary>The text view: an active object a line, with its sprite, text, line, texture, clip or state.</summary>
 	static void Show(GameObject go, int depth, StringBuilder sb) {
 		sb.Append(new string(' ', depth * 2)).Append(go.name);
 		SpriteRenderer sr = go.GetComponent<SpriteRenderer>();
@@ -123,6 +123,18 @@ public static class Play {
 		LineRenderer lr = go.GetComponent<LineRenderer>();
 		if(lr != null) {
 			sb.Append(" line ").Append(lr.positions[0]).Append(" - ").Append(lr.positions[1]);
+		}
+		Renderer rd = go.GetComponent<Renderer>();
+		if(rd != null && rd.material.mainTexture != null) {
+			sb.Append(" texture ").Append(rd.material.mainTexture.name);
+		}
+		AudioSource au = go.GetComponent<AudioSource>();
+		if(au != null && au.clip != null) {
+			sb.Append(" clip ").Append(au.clip.name).Append(au.isPlaying ? " playing" : " stopped");
+		}
+		Animator an = go.GetComponent<Animator>();
+		if(an != null) {
+			sb.Append(" state ").Append(an.GetInteger("state"));
 		}
 		if(go.transform.localScale != Vector3.one) {
 			sb.Append(" scale ").Append(go.transform.localScale);

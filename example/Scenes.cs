@@ -87,7 +87,9 @@ public static class Scenes {
 
 	static void ScoreBoard(string path) {
 		O(path, C<ShowScore>(s => s.mode = ShowScore.showMode.BOTTOM));
+		O(path + "/bottom", Off);
 		for(int i = 1; i <= 5; i++) {
+			O(path + "/bottom/" + i, Off);
 			O(path + "/bottom/" + i + "/name", Text);
 			O(path + "/bottom/" + i + "/pic", C<MeshRenderer>(), C<ClipMesh>());
 			O(path + "/bottom/" + i + "/score", Text);
@@ -240,7 +242,6 @@ public static class Scenes {
 		O(Cam + "cant_buy/maid_talk/try", C<TryBuy>());
 		O(Cam + "cant_buy/close", Close());
 		O(Cam + "main_ui/star/star_count", Text, C<StarCount>());
-		O(Cam + "main_ui/coin/coin_count", Text, C<CoinCount>());
 		O(Cam + "main_ui/room", Text, C<HouseAndRoom>());
 		O(Cam + "main_ui/maid", C<MaidCall>(), Btn);
 		O(Cam + "main_ui/lock", C<LockTable>());

@@ -43,8 +43,8 @@ public class MainMenu : MonoBehaviour {
 				}
 				// Room status 1 is moved up to 2 when the saved room is resumed. house_data is
 				// indexed from 0 while saved house numbers start at 1.
-				if(PlayerPrefs.GetInt(Global.getInst.getGameManager().house_data[easy - 1].getName() + "_" + level, 0) == 1)
-					PlayerPrefs.SetInt(Global.getInst.getGameManager().house_data[easy - 1].getName() + "_" + level, 2);
+				if(Global.getInst.getGameManager().getHouseSave(easy).getRoomSave(level - 1) == 1)
+					Global.getInst.getGameManager().getHouseSave(easy).setRoomSave(level - 1, 2);
 				Global.getInst.getGameManager().setHouse(easy);
 				Global.getInst.getGameManager().setRoom(level);
 				Global.getInst.getSceneManager().loadScene("MainGame");

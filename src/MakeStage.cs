@@ -265,6 +265,8 @@ public class MakeStage : MonoBehaviour
             }
         }
 
+        // The built board starts at the scale at which the room fits the screen.
+        main.transform.localScale = Vector3.one * Utils.MinScaleRoom(data.width, data.height);
         StartCoroutine("SaveImg");
     }
 

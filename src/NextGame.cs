@@ -25,13 +25,11 @@ public class NextGame : MonoBehaviour {
 
         if(cur_room + 1 <= Global.getInst.getGameManager().house_data[cur_house - 1].getRoomCount())
         {
-            // The key is the house name plus "_" plus the room number. Value 1 is raised to 2 on
+            // The state is kept in the house's HouseSave, slot cur_room. Value 1 is raised to 2 on
             // entering the room; other values stay as they are.
-            if (PlayerPrefs.GetInt(Global.getInst.getGameManager().house_data[cur_house - 1].getName() +
-                "_" + (cur_room + 1), 0) == 1)
+            if (Global.getInst.getGameManager().getHouseSave(cur_house).getRoomSave(cur_room) == 1)
             {
-                PlayerPrefs.SetInt(Global.getInst.getGameManager().house_data[cur_house - 1].getName() +
-                    "_" + (cur_room + 1), 2);
+                Global.getInst.getGameManager().getHouseSave(cur_house).setRoomSave(cur_room, 2);
             }
             Global.getInst.getGameManager().setRoom(cur_room + 1);
             Global.getInst.getSceneManager().loadScene("MainGame");

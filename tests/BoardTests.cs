@@ -30,6 +30,7 @@ public class BoardTests : GameTest {
 		Assert.Equal("MainGame", Application.loadedLevelName);
 		Assert.Equal(5, Game.getRoom());
 		Assert.Equal(5, PlayerPrefs.GetInt("curRoom"));
+		Assert.Equal(2, Game.getHouseSave(1).getRoomSave(4));
 		Assert.False(Shown(Cam + "result"));
 		Assert.Equal(0, Mark(0, 0));
 		Solve(1, 30);
@@ -153,7 +154,6 @@ public class BoardTests : GameTest {
 		Assert.True(Shown(Cam + "result"));
 		Assert.Equal(1, Utils.getGameData().star);
 		Assert.Equal(1, Utils.getGameData().gold);
-		Assert.Equal("1", Text(Cam + "main_ui/coin/coin_count"));
 		Assert.Equal(5, PlayerPrefs.GetInt("curRoom"));
 	}
 }

@@ -23,6 +23,7 @@ public abstract class GameTest {
 		FB.Logout();
 		Environment.SetEnvironmentVariable("FB_USER_ID", null);
 		Environment.SetEnvironmentVariable("FB_USER_NAME", null);
+		Environment.SetEnvironmentVariable("FB_DECLINE", null);
 		dml.IAP.instance.SetPurchased("feature.lock", false);
 		HintPage.hint_page = 1;
 		if(!started) {

@@ -64,9 +64,9 @@ public class HouseSelectTests : GameTest {
 		Assert.Equal(house.y, cam.position.y, 3);
 		Do("drag map/1, map/3, map/1");
 		Assert.Equal("HouseSelect", Application.loadedLevelName);
-		// Dragging down pans up, as far as TopRight (4, 16) less the half view (2.8125, 5).
+		// Dragging down pans up, as far as TopRight's 16 less the half view's 5; a press alone does not pan.
 		Do("drag map/3, map/1");
-		Assert.Equal(1.1875f, cam.position.x, 3);
+		Assert.Equal(-0.5625f, cam.position.x, 3);
 		Assert.Equal(11f, cam.position.y, 3);
 		Do("frames 5");
 		Assert.Equal(11f, cam.position.y, 3);

@@ -125,11 +125,12 @@ public class MaidTests : GameTest {
 		Assert.Equal((10 * star).ToString(), Text(Help + "all/price"));
 		Do("click " + Help + "door");
 		Assert.Equal(2, Bits(false));
+		Utils.setGameData(-1, 50);
 		Hint("all");
-		Assert.Equal(0, Gold);
+		Assert.Equal(50, Gold);
 		Assert.True(Shown(Cam + "maid_run"));
 		Do("frames 40");
-		Assert.Equal(star, Gold);
+		Assert.Equal(50 + star, Gold);
 		Assert.True(Shown(Cam + "share"));
 		Do("click " + Cam + "share/close");
 		Assert.True(Shown(Cam + "rate/maid_talk/android"));

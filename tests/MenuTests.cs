@@ -22,12 +22,12 @@ public class MenuTests : GameTest {
 	/// <summary>Job 3: continue resumes the saved house and room (entered: 1 becomes 2); with no saved room it opens the map.</summary>
 	[Fact]
 	public void ContinueResumesTheSavedRoomOrOpensTheMap() {
-		PlayerPrefs.SetInt("Novice1_5", 1);
+		Game.getHouseSave(2).setRoomSave(4, 1);
 		PlayRoom(2, 5);
 		Assert.Equal("MainGame", Application.loadedLevelName);
 		Assert.Equal(2, Game.getHouse());
 		Assert.Equal(5, Game.getRoom());
-		Assert.Equal(2, PlayerPrefs.GetInt(Game.house_data[1].getName() + "_5"));
+		Assert.Equal(2, Game.getHouseSave(2).getRoomSave(4));
 		Assert.Equal(Game.house_data[1].getRoom(5).data, Game.data.data);
 		PlayRoom(2, 0);
 		Assert.Equal("HouseSelectMenu", Application.loadedLevelName);

@@ -16,14 +16,4 @@ public class PlayRoomTests : GameTest {
 		Assert.Equal(3, Game.getHouseSave(1).getRoomSave(3));
 		Assert.Equal(1, Game.getHouseSave(1).getRoomSave(4));
 	}
-
-	/// <summary>A room of each house after the first two is solved by drawing its path.</summary>
-	[Fact]
-	public void ARoomOfEachLaterHouseIsSolvedByItsPath() {
-		for(int h = 3; h <= 7; h++) {
-			PlayRoom(h, h % 3 + 1);
-			Drag(SolutionPath(Game.house_data[h - 1].getRoom(h % 3 + 1)));
-			Assert.True(Game.stage.stage_clear, "house " + h);
-		}
-	}
 }

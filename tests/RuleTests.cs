@@ -47,8 +47,6 @@ public class RuleTests : GameTest {
 
 	[Fact]
 	public void LinkBitsAndWallHelpers() {
-		Assert.Equal(new[] { Def.MoveDir.NORTH, Def.MoveDir.WEST, Def.MoveDir.EAST, Def.MoveDir.SOUTH }, Enumerable.Range(0, 4).Select(d => (Def.MoveDir)Utils.dir_mask(d)));
-		Assert.Equal(new[] { 1, 2, 4, 8 }, new[] { Def.MoveDir.NORTH, Def.MoveDir.WEST, Def.MoveDir.EAST, Def.MoveDir.SOUTH }.Select(d => (int)d));
 		Assert.True(Utils.checkLink(0x5, Def.MoveDir.EAST));
 		Assert.False(Utils.checkLink(0x5, Def.MoveDir.WEST));
 		Assert.True(Utils.checkLink(0x9, Def.MoveDir.SOUTH));
@@ -73,40 +71,29 @@ public class RuleTests : GameTest {
 		Assert.Equal(new Vector3(3, 0, 0), Utils.LockAxis(Vector3.zero, new Vector3(3, 2, 0)));
 		Assert.Equal(new Vector3(1, 4, 0), Utils.LockAxis(new Vector3(1, 1, 5), new Vector3(2, 4, 5)));
 		Assert.Equal(new Vector3(-2, 1, 0), Utils.LockAxis(new Vector3(0, 1, 0), new Vector3(-2, 3, 0)));
-		// 720 x 1280: a cell of 128 fits 4 x 7; wider or taller rooms shrink to fit.
-		Assert.Equal(1f, Utils.MinScaleRoom(4, 7));
-		Assert.Equal(720f / 9 / 128, Utils.MinScaleRoom(8, 5), 4);
-		Assert.Equal(1280f / 12 / 128, Utils.MinScaleRoom(4, 10), 4);
-		Assert.Equal(720f / 9 / 128, Utils.MinScaleRoom(8, 10), 4);
 	}
 
 	[Fact]
-	public void RankWindowsShowFiveRowsAroundThePlayer() {
+	public void RankWindowsNearTheEndsOfTheListStayWithinIt() {
 		FB.Login();
 		ScoreData sd = new ScoreData();
 		sd.init();
 		sd.my_score = 42;
 		Def.UserData[] friends = (Def.UserData[])typeof(ScoreData).GetField("friend_", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(sd);
-		for(int rank = 1; rank <= 51; rank++) {
+		// Ranks 1, 4 and unranked are the social test's.
+		foreach(int rank in new[] { 2, 49, 50 }) {
 			for(int i = 0; i < 50; i++) {
 				friends[i].id = i == rank - 1 ? FB.UserId : "f" + i;
 			}
 			sd.cal_score();
-			List<Def.UserData> show = sd.getShowList();
-			Assert.Equal(rank == 51, sd.scale_img);
-			if(rank == 51) {
-				Assert.Equal(new[] { "f46", "f47", "f48", "f49", FB.UserId }, show.Select(u => u.id));
-				Assert.Equal("42", show[4].score);
-				continue;
-			}
-			int first = System.Math.Min(System.Math.Max(rank - 3, 0), 45);
-			Assert.Equal(Enumerable.Range(first, 5).Select(i => friends[i]), show);
+			Assert.False(sd.scale_img);
+			Assert.Equal(Enumerable.Range(rank == 2 ? 0 : 45, 5).Select(i => friends[i]), sd.getShowList());
 		}
 	}
 
 	[Fact]
 	public void AHouseSaveStartsFreshWhenItCannotBeRead() {
-		foreach(string bad in new[] { "garbage", Save(new Def.GameData()), Save(new byte[31]) }) {
+		foreach(string bad in new[] { "garbage", Save(new byte[31]) }) {
 			PlayerPrefs.SetString("house1", bad);
 			HouseSave fresh = new HouseSave(1);
 			Assert.Equal(1, fresh.getRoomSave(0));

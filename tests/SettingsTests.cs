@@ -72,14 +72,19 @@ public class SettingsTests : GameTest {
 	}
 
 	[Fact]
-	public void APinchScalesTheBoardAndResetZoomPutsItBack() {
-		PlayRoom(1, 4);
+	public void ABoardStartsAtItsFittingScaleAPinchScalesItAndResetZoomPutsItBack() {
+		PlayRoom(1, 1);
+		Assert.Equal(Vector3.one, Obj("main").transform.localScale);
+		// 6 x 9 cells with the outer ring: 720 / 7 pixels a cell instead of 128.
+		PlayRoom(6, 1);
 		Transform main = Obj("main").transform;
+		float fit = 720f / 7 / 128;
+		Assert.Equal(fit, main.localScale.x, 3);
 		Do("pinch 2");
-		Assert.Equal(2f, main.localScale.x, 3);
-		Assert.Equal(2f, main.localScale.y, 3);
+		Assert.Equal(2 * fit, main.localScale.x, 3);
+		Assert.Equal(2 * fit, main.localScale.y, 3);
 		Do("click " + Cam + "main_ui/zoom");
-		Assert.Equal(Vector3.one, main.localScale);
+		Assert.Equal(fit, main.localScale.x, 3);
 	}
 
 	[Fact]

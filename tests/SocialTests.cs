@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
@@ -15,14 +14,28 @@ public class SocialTests : GameTest {
 		return Obj(path).GetComponent<MeshRenderer>().material.mainTexture;
 	}
 
-	/// <summary>Friends 5101…5106 post 9000006…9000001 ("Christopher" is 5104); the graph stays, so every test posts the same.</summary>
+	static bool posted;
+
+	/// <summary>
+	/// Friends 5106…5101 sign in from the settings and replay a cleared room, which posts their
+	/// stars, 9000001…9000006 ("Christopher" is 5104). The graph stays for the other tests.
+	/// </summary>
 	static void PostFriends() {
-		for(int i = 1; i <= 6; i++) {
+		for(int i = 6; i >= 1 && !posted; i--) {
 			SignInAs("510" + i, i == 4 ? "Christopher" : "F510" + i);
-			FB.Login();
-			FB.API("/me/scores", Facebook.HttpMethod.POST, null, new Dictionary<string, string> { { "score", (9000007 - i).ToString() } });
+			Utils.setGameData(9000007 - i, 0);
+			Game.getHouseSave(1).setRoomSave(0, 3);
+			// Each sign-in is a new run of the game, with no ranked score yet.
+			Game.high_star = 0;
+			Do("load StartGame");
+			Do("click " + Set + "button/login");
+			PlayRoom(1, 1);
+			Drag(SolutionPath(Game.data));
+			Do("frames 40");
+			FB.Logout();
 		}
-		FB.Logout();
+		posted = true;
+		Do("load StartGame");
 	}
 
 	/// <summary>The five rows of the start screen's score board as "name score".</summary>
@@ -105,22 +118,26 @@ public class SocialTests : GameTest {
 		SignInAs("5199", "Newcomer");
 		Do("click " + Set + "button/login");
 		Do("load StartGame");
-		Assert.Equal("Newcomer 5", Board()[2]);
+		Assert.Equal("Newcomer", Text(Cam + "score/bottom/3/name"));
+		Assert.Equal("5", Text(Cam + "score/bottom/3/score"));
 		Assert.Equal(0.5f, Obj(Cam + "score/bottom/3/pic").transform.localScale.x);
 	}
 
-	/// <summary>Job 6: Share — a failed post only hides the wait overlay; sharing a cleared room signs in, posts the room to the feed and goes to the next room.</summary>
+	/// <summary>Job 6: Share — a post the user declined only hides the wait overlay; sharing a cleared room signs in, posts the room to the feed and goes to the next room.</summary>
 	[Fact]
 	public void SharingARoomPostsAndGoesToTheNextRoom() {
 		PlayRoom(1, 4);
 		Drag(SolutionPath(Game.house_data[0].getRoom(4)));
 		Do("frames 40");
-		FB.Login("email");
+		Environment.SetEnvironmentVariable("FB_DECLINE", "publish_actions");
 		Do("click " + Cam + "result/share_room");
+		Assert.True(FB.IsLoggedIn);
 		Assert.DoesNotContain("FB post", log.ToString());
 		Assert.False(Shown(Cam + "wait"));
+		Assert.True(Shown(Cam + "result"));
 		Assert.Equal(4, Game.getRoom());
 		FB.Logout();
+		Environment.SetEnvironmentVariable("FB_DECLINE", null);
 		Do("click " + Cam + "result/share_room");
 		string l = log.ToString();
 		Assert.Contains(" to /me/feed: link=http://game.example/en, name=Room cleaned!, caption=One line through every tile, from door to door., message=I got 1 stars in room N01 -> 004! 1 stars in total., picture=http://game.example/facebook/share/star1.png", l);

@@ -1,7 +1,8 @@
 // A stand-in for the social sign-in SDK the scripts call (FB, FBResult, HttpMethod); not the real thing.
-// One local user signs in, and API answers at once from a small in-memory graph.
+// One local user signs in, and API answers at once from a small graph, kept in memory or in FB_GRAPH's file.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Text.Json;
 using UnityEngine;
@@ -36,42 +37,62 @@ public static class FB {
 		public string name;
 	}
 
-	private static string user_id;
-	private static string user_name;
-	// The permissions the user granted at sign-in; posting needs publish_actions.
-	private static HashSet<string> granted = new HashSet<string>();
-	// Kept for the whole process: scores stay when the user signs out.
-	private static Dictionary<string, Score> scores = new Dictionary<string, Score>();
-	private static List<Dictionary<string, string>> posts = new List<Dictionary<string, string>>();
+	// Every user's posted score and name, the signed-in session and the count of posts; kept in
+	// the file that FB_GRAPH names, else for the whole process.
+	private class Graph {
+		public Dictionary<string, Score> scores = new Dictionary<string, Score>();
+		public string user_id;
+		public string user_name;
+		// The permissions the user granted at sign-in; posting needs publish_actions.
+		public HashSet<string> granted = new HashSet<string>();
+		public int posts;
+	}
+
+	private static readonly JsonSerializerOptions fields = new JsonSerializerOptions { IncludeFields = true };
+	private static Graph graph = new Graph();
+
+	private static string GraphFile {
+		get { return Environment.GetEnvironmentVariable("FB_GRAPH"); }
+	}
+
+	private static void Save() {
+		if(!string.IsNullOrEmpty(GraphFile)) File.WriteAllText(GraphFile, JsonSerializer.Serialize(graph, fields));
+	}
 
 	public static bool IsLoggedIn {
-		get { return user_id != null; }
+		get { return graph.user_id != null; }
 	}
 
 	public static string UserId {
-		get { return user_id ?? string.Empty; }
+		get { return graph.user_id ?? string.Empty; }
 	}
 
+	/// <summary>Brings back the graph and the session kept in FB_GRAPH's file, as the SDK keeps its session.</summary>
 	public static void Init(InitDelegate onInitComplete, HideUnityDelegate onHideUnity = null, string authResponse = null) {
+		if(!string.IsNullOrEmpty(GraphFile) && File.Exists(GraphFile)) graph = JsonSerializer.Deserialize<Graph>(File.ReadAllText(GraphFile), fields);
 		if(onInitComplete != null) onInitComplete();
 	}
 
 	public static void ActivateApp() {
 	}
 
+	/// <summary>Signs in the local user; the permissions that FB_DECLINE names are not granted.</summary>
 	public static void Login(string scope = "", FacebookDelegate callback = null) {
 		string id = Environment.GetEnvironmentVariable("FB_USER_ID");
 		string name = Environment.GetEnvironmentVariable("FB_USER_NAME");
-		user_id = string.IsNullOrEmpty(id) ? "1" : id;
-		user_name = string.IsNullOrEmpty(name) ? Environment.UserName : name;
-		granted.UnionWith(scope.Split(','));
-		if(callback != null) callback(new FBResult(JsonSerializer.Serialize(new { user_id = user_id })));
+		string declined = Environment.GetEnvironmentVariable("FB_DECLINE") ?? string.Empty;
+		graph.user_id = string.IsNullOrEmpty(id) ? "1" : id;
+		graph.user_name = string.IsNullOrEmpty(name) ? Environment.UserName : name;
+		graph.granted.UnionWith(scope.Split(',').Except(declined.Split(',')));
+		Save();
+		if(callback != null) callback(new FBResult(JsonSerializer.Serialize(new { user_id = graph.user_id })));
 	}
 
 	public static void Logout() {
-		user_id = null;
-		user_name = null;
-		granted.Clear();
+		graph.user_id = null;
+		graph.user_name = null;
+		graph.granted.Clear();
+		Save();
 	}
 
 	public static void API(string query, HttpMethod method, FacebookDelegate callback = null, Dictionary<string, string> formData = null) {
@@ -93,34 +114,32 @@ public static class FB {
 		}
 
 		if(method == HttpMethod.GET && path == "me") {
-			return new FBResult(JsonSerializer.Serialize(new { first_name = user_name }));
+			return new FBResult(JsonSerializer.Serialize(new { first_name = graph.user_name }));
 		}
 		if(method == HttpMethod.GET && path.EndsWith("/picture")) {
 			int w = args.ContainsKey("width") ? int.Parse(args["width"]) : 50;
 			int h = args.ContainsKey("height") ? int.Parse(args["height"]) : 50;
-			return new FBResult(string.Empty, null, new Texture2D(w, h));
+			return new FBResult(string.Empty, null, new Texture2D(w, h) { name = "picture " + path.Split('/')[0] });
 		}
 		if(path == "me/scores") {
 			if(method == HttpMethod.GET) {
-				return ScoreList(scores.Where(s => s.Key == user_id));
+				return ScoreList(graph.scores.Where(s => s.Key == graph.user_id));
 			}
 			long score;
 			if(formData == null || !formData.ContainsKey("score") || !long.TryParse(formData["score"], out score)) {
 				return new FBResult(null, "no score");
 			}
-			scores[user_id] = new Score { score = score, name = user_name };
+			graph.scores[graph.user_id] = new Score { score = score, name = graph.user_name };
+			Save();
 			return new FBResult("true");
 		}
 		if(method == HttpMethod.GET && path == "app/scores") {
-			return ScoreList(scores.OrderByDescending(s => s.Value.score));
+			return ScoreList(graph.scores.OrderByDescending(s => s.Value.score));
 		}
 		if(method == HttpMethod.POST && (path == "me/feed" || (path.StartsWith("me/") && path.Contains(':')))) {
-			if(!granted.Contains("publish_actions")) return new FBResult(null, "publish_actions not granted");
-			Dictionary<string, string> post = new Dictionary<string, string>(formData ?? new Dictionary<string, string>());
-			string id = user_id + "_" + (posts.Count + 1);
-			post["id"] = id;
-			post["path"] = path;
-			posts.Add(post);
+			if(!graph.granted.Contains("publish_actions")) return new FBResult(null, "publish_actions not granted");
+			string id = graph.user_id + "_" + (++graph.posts);
+			Save();
 			Debug.Log("FB post " + id + " to /" + path + ": " + string.Join(", ", (formData ?? new Dictionary<string, string>()).Select(p => p.Key + "=" + p.Value)));
 			return new FBResult(JsonSerializer.Serialize(new { id = id }));
 		}
