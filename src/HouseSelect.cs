@@ -38,7 +38,7 @@ public class HouseSelect : MonoBehaviour {
 		string house_name = Global.getInst.getGameManager().house_data[house_idx - 1].getName();
 
 		// A star-gated house whose house and star conditions both pass is set to status 1 (new).
-		// This runs every Start, so it also overwrites 2 or 3.
+		// CheckHouseUnlockByStar passes only while the status is 0, so 2 and 3 stay.
 		if(Global.getInst.getGameManager().house_data[house_idx - 1].getRequireStar() > 0 && Utils.CheckHouseUnlockByHouse(house_idx) && Utils.CheckHouseUnlockByStar(house_idx)) {
 			PlayerPrefs.SetInt(house_name + "_stat", 1);
 		}

@@ -43,7 +43,7 @@ public class HouseSelectMenu : MonoBehaviour {
 		}
 		string house_name = Global.getInst.getGameManager().house_data[house_idx - 1].getName();
 
-		// This can overwrite status 2 or 3 with 1 on every Start, as in HouseSelect.
+		// Only a status of 0 becomes 1, as in HouseSelect; 2 and 3 stay.
 		if(Global.getInst.getGameManager().house_data[house_idx - 1].getRequireStar() > 0 && Utils.CheckHouseUnlockByHouse(house_idx) && Utils.CheckHouseUnlockByStar(house_idx)) {
 			PlayerPrefs.SetInt(house_name + "_stat", 1);
 		}

@@ -112,10 +112,9 @@ public class ScoreData {
 		// Unranked shows the last four friends then the player; ranks 49 and 50 show the last
 		// five; ranks 1 and 2 show the first five.
 		if(me_rank==51){
-			show_list.Add(friend_[46]);
-			show_list.Add(friend_[47]);
-			show_list.Add(friend_[48]);
-			show_list.Add(friend_[49]);
+			List<Def.UserData> friends = new List<Def.UserData>(friend_).FindAll(f => f.id != string.Empty);
+			int first = friends.Count > 4 ? friends.Count-4 : 0;
+			show_list.AddRange(friends.GetRange(first, friends.Count-first));
 			show_list.Add(me);
 		}else if(me_rank==50 || me_rank==49){
 			show_list.Add(friend_[45]);

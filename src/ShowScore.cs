@@ -59,13 +59,11 @@ public class ShowScore : MonoBehaviour {
 	public void UpdateShowScore() {
 		if(show == null) { return; }
 		List<Def.UserData> load_data = Global.getInst.getScoreData().getShowList();
-		// Empty friend slots (an unranked player with few friends) are left out.
-		load_data = load_data.FindAll(d => d.id != string.Empty);
 		
 		if(load_data.Count > 0) {
 			
-			// Counts the entries with an id, which are all of them now. The loop below fills slots
-			// from load_data[0] to load_data[my_stat-1].
+			// Counts the entries with an id. The loop below fills slots from load_data[0] to
+			// load_data[my_stat-1].
 			int my_stat = 0;
 			for(int i=0;i<load_data.Count;i++) {
 				if(load_data[i].id != string.Empty) {

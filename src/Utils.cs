@@ -183,7 +183,7 @@ public class Utils {
 		// Saved so that initUserName returns it while logged in.
 		PlayerPrefs.SetString("user_name", user_name);
 
-		GameObject obj_setting = Camera.main.transform.Find("setting").gameObject;
+		Transform obj_setting = Camera.main.transform.Find("setting");
 		if(obj_setting != null && obj_setting.GetComponent<FacebookData>() != null) {
 			obj_setting.GetComponent<FacebookData>().UpdateName();
 		}
@@ -201,7 +201,7 @@ public class Utils {
 	{
 		user_pic = pic;
 
-		GameObject obj_setting = Camera.main.transform.Find("setting").gameObject;
+		Transform obj_setting = Camera.main.transform.Find("setting");
 		if(obj_setting != null && obj_setting.GetComponent<FacebookData>() != null) {
 			obj_setting.GetComponent<FacebookData>().UpdatePic();
 		}

@@ -59,6 +59,10 @@ public class SocialTests : GameTest {
 		Assert.Equal("Alice", Text(Set + "name"));
 		Assert.Equal(128, Pic(Set + "user_pic").width);
 		Assert.False(Shown(Cam + "wait"));
+		// A reply that arrives once a scene without the settings panel is loaded.
+		Do("load HouseSelectMenu");
+		Utils.SetUserFirstName("Alice");
+		Utils.SetUserPic(Utils.GetUserPic());
 		Do("load StartGame");
 		Assert.Equal("Alice", Text(Set + "name"));
 		Do("click " + Set + "button/logout");
@@ -104,7 +108,7 @@ public class SocialTests : GameTest {
 		Assert.Equal(new[] { "F5102 9000005", "F5103 9000004", "Christop 9000010", "F5105 9000002", "F5106 9000001" }, Board());
 	}
 
-	/// <summary>Job 5: the top player sees the first five with the posted score when it is larger; an unranked player sees their own row, picture halved.</summary>
+	/// <summary>Job 5: the top player sees the first five with the posted score when it is larger; an unranked player sees the last four and their own row, picture halved.</summary>
 	[Fact]
 	public void RankWindowsAndPlayerScore() {
 		PostFriends();
@@ -118,9 +122,8 @@ public class SocialTests : GameTest {
 		SignInAs("5199", "Newcomer");
 		Do("click " + Set + "button/login");
 		Do("load StartGame");
-		Assert.Equal("Newcomer", Text(Cam + "score/bottom/3/name"));
-		Assert.Equal("5", Text(Cam + "score/bottom/3/score"));
-		Assert.Equal(0.5f, Obj(Cam + "score/bottom/3/pic").transform.localScale.x);
+		Assert.Equal(new[] { "F5103 9000004", "Christop 9000003", "F5105 9000002", "F5106 9000001", "Newcomer 5" }, Board());
+		Assert.Equal(0.5f, Obj(Cam + "score/bottom/5/pic").transform.localScale.x);
 	}
 
 	/// <summary>Job 6: Share — a post the user declined only hides the wait overlay; sharing a cleared room signs in, posts the room to the feed and goes to the next room.</summary>
