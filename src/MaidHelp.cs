@@ -67,32 +67,32 @@ public class MaidHelp : MonoBehaviour {
 		if(HaveGold()) {
 			// DOOR hints only look at edges that cross the outer border.
 			if(mode == MaidHelpMode.DOOR) {
-				List<helpData> ll = new List<helpData>();
-				List<helpData> rr = new List<helpData>();
+				List<helpData> solve_door = new List<helpData>();
+				List<helpData> wrong_door = new List<helpData>();
 				for(int i=0; i<solve_path.Count; i++) {
 					if(solve_path[i].i==0 && solve_path[i].dir==Def.MoveDir.NORTH)
-						ll.Add(solve_path[i]);
+						solve_door.Add(solve_path[i]);
 					if(solve_path[i].i==height-1 && solve_path[i].dir==Def.MoveDir.SOUTH)
-						ll.Add(solve_path[i]);
+						solve_door.Add(solve_path[i]);
 					if(solve_path[i].j==0 && solve_path[i].dir==Def.MoveDir.WEST)
-						ll.Add(solve_path[i]);
+						solve_door.Add(solve_path[i]);
 					if(solve_path[i].j==width-1 && solve_path[i].dir==Def.MoveDir.EAST)
-						ll.Add(solve_path[i]);
+						solve_door.Add(solve_path[i]);
 				}
 				for(int i=0; i<wrong_path.Count; i++) {
 					if(wrong_path[i].i==0 && wrong_path[i].dir==Def.MoveDir.NORTH)
-						rr.Add(wrong_path[i]);
+						wrong_door.Add(wrong_path[i]);
 					if(wrong_path[i].i==height-1 && wrong_path[i].dir==Def.MoveDir.SOUTH)
-						rr.Add(wrong_path[i]);
+						wrong_door.Add(wrong_path[i]);
 					if(wrong_path[i].j==0 && wrong_path[i].dir==Def.MoveDir.WEST)
-						rr.Add(wrong_path[i]);
+						wrong_door.Add(wrong_path[i]);
 					if(wrong_path[i].j==width-1 && wrong_path[i].dir==Def.MoveDir.EAST)
-						rr.Add(wrong_path[i]);
+						wrong_door.Add(wrong_path[i]);
 				}
 				// Wrongly drawn border edges are revealed before missing correct ones; with
 				// neither left, the notice shows notice_help1 and no coins are charged.
-				if(rr.Count == 0) {
-					if(ll.Count >0) doHint(ll, 0, irandom(ll, 1));
+				if(wrong_door.Count == 0) {
+					if(solve_door.Count >0) doHint(solve_door, 0, irandom(solve_door, 1));
 					else {
 						Global.getInst.getGameManager().maid_help.SetActive(false);
 						Global.getInst.getGameManager().maid_notice.transform.Find("coin").Find("coin_count").GetComponent<CoinCount>().UpdateCoin();
@@ -105,7 +105,7 @@ public class MaidHelp : MonoBehaviour {
 						Global.getInst.getGameManager().maid_notice.transform.Find("maid_talk").Find("close").gameObject.SetActive(true);
 					}
 				}
-				else doHint(rr, 1, irandom(rr, 1));
+				else doHint(wrong_door, 1, irandom(wrong_door, 1));
 			} else if(mode == MaidHelpMode.WAY) {
 				// WAY works like DOOR over all edges and reveals up to two segments per use.
 				if(wrong_path.Count == 0) {

@@ -33,20 +33,20 @@ public class MainMenu : MonoBehaviour {
 				}
 			} else {
 				CheckFacebookPermission();
-				int easy = PlayerPrefs.GetInt("curHouse", 0);
-				int level = PlayerPrefs.GetInt("curRoom", 0);
+				int house = PlayerPrefs.GetInt("curHouse", 0);
+				int room = PlayerPrefs.GetInt("curRoom", 0);
 				// A zero house or room means no saved position, so the player goes to the map
 				// instead.
-				if(easy == 0 || level == 0) {
+				if(house == 0 || room == 0) {
 					GoToMap();
 					return;
 				}
-				// Room status 1 is moved up to 2 when the saved room is resumed. house_data is
-				// indexed from 0 while saved house numbers start at 1.
-				if(Global.getInst.getGameManager().getHouseSave(easy).getRoomSave(level - 1) == 1)
-					Global.getInst.getGameManager().getHouseSave(easy).setRoomSave(level - 1, 2);
-				Global.getInst.getGameManager().setHouse(easy);
-				Global.getInst.getGameManager().setRoom(level);
+				// Room status 1 is moved up to 2 when the saved room is resumed. Room saves are
+				// indexed from 0 while saved room numbers start at 1.
+				if(Global.getInst.getGameManager().getHouseSave(house).getRoomSave(room - 1) == 1)
+					Global.getInst.getGameManager().getHouseSave(house).setRoomSave(room - 1, 2);
+				Global.getInst.getGameManager().setHouse(house);
+				Global.getInst.getGameManager().setRoom(room);
 				Global.getInst.getSceneManager().loadScene("MainGame");
 			}
 		} else if(stage == ButtonStage.FB_LOGIN) {

@@ -54,10 +54,10 @@ public class RoomSelect : MonoBehaviour {
 	}
 	
 	void OnMouseDrag(){
-		Vector3 qq = Camera.main.transform.position;
+		Vector3 cur_pos = Camera.main.transform.position;
 		// Camera travel over 0.05 on either axis marks this press as a drag so release does not
 		// enter the room.
-		if(Mathf.Abs(qq.y-camera_pos.y)>0.05f || Mathf.Abs(qq.x-camera_pos.x)>0.05f){
+		if(Mathf.Abs(cur_pos.y-camera_pos.y)>0.05f || Mathf.Abs(cur_pos.x-camera_pos.x)>0.05f){
 			drag = true;
 		}
 		Camera.main.transform.Find("move camera").GetComponent<MoveCamera>().OnMouseDrag();
