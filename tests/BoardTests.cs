@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 11–13: next room, restart and restore, board lock; and the board rules they rest on.</summary>
+/// <summary>Next room, restart and restore, board lock; and the board rules they rest on.</summary>
 public class BoardTests : GameTest {
 	/// <summary>The committed links of cell (i, j), -1-based like the cell names.</summary>
 	static int Mark(int i, int j) {

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 8: house select, the menu and the HouseSelect map, and the house unlock rules.</summary>
+/// <summary>House select, the menu and the HouseSelect map, and the house unlock rules.</summary>
 public class HouseSelectTests : GameTest {
 	static void ClearHouse(int h) {
 		for(int r = 0; r < Game.house_data[h - 1].getRoomCount(); r++) {

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 14: maid hints, then the rules of MaidHelp's edge lists, prices and free room.</summary>
+/// <summary>Maid hints, then the rules of MaidHelp's edge lists, prices and free room.</summary>
 public class MaidTests : GameTest {
 	const string Help = Cam + "maid_help/", Talk = Cam + "maid_notice/maid_talk/";
 

@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 public class MenuTests : GameTest {
-	/// <summary>Job 3: Main menu — first play sets the tutorial and asks to sign in; guest opens house 1 on the map; social and back.</summary>
+	/// <summary>Main menu — first play sets the tutorial and asks to sign in; guest opens house 1 on the map; social and back.</summary>
 	[Fact]
 	public void FirstPlayAsGuestOpensTheMap() {
 		Do("click " + Cam + "main_menu/social");
@@ -19,7 +19,7 @@ public class MenuTests : GameTest {
 		Assert.False(FB.IsLoggedIn);
 	}
 
-	/// <summary>Job 3: continue resumes the saved house and room (entered: 1 becomes 2); with no saved room it opens the map.</summary>
+	/// <summary>Continue resumes the saved house and room (entered: 1 becomes 2); with no saved room it opens the map.</summary>
 	[Fact]
 	public void ContinueResumesTheSavedRoomOrOpensTheMap() {
 		Game.getHouseSave(2).setRoomSave(4, 1);
@@ -33,7 +33,7 @@ public class MenuTests : GameTest {
 		Assert.Equal("HouseSelectMenu", Application.loadedLevelName);
 	}
 
-	/// <summary>Job 7: Links — rate us, more games, the page (app, then browser) and the publisher open their URLs; invite shares the text.</summary>
+	/// <summary>Links — rate us, more games, the page (app, then browser) and the publisher open their URLs; invite shares the text.</summary>
 	[Fact]
 	public void SocialLinksOpenTheirUrls() {
 		Do("click " + Cam + "main_menu/social");

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 10: play a room.</summary>
+/// <summary>Play a room.</summary>
 public class PlayRoomTests : GameTest {
 	[Fact]
 	public void DrawingTheWholePathSolvesTheRoomOnce() {

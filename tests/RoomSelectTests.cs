@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 9: room select, the house map, its doors and the room unlock dialog.</summary>
+/// <summary>Room select, the house map, its doors and the room unlock dialog.</summary>
 public class RoomSelectTests : GameTest {
 	[Fact]
 	public void DoorsShowTheirStateAnOpenRoomIsEnteredAndALockedOneIsBought() {

@@ -4,7 +4,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 20: saved data; then the rules the jobs rest on (link bits, ranking, saves, rooms).</summary>
+/// <summary>Saved data; then the rules the game rests on (link bits, ranking, saves, rooms).</summary>
 public class RuleTests : GameTest {
 	static readonly int[] di = { -1, 0, 0, 1 }, dj = { 0, -1, 1, 0 };
 

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 16 to 19: settings, tutorial, zoom, labels and small views.</summary>
+/// <summary>Settings, tutorial, zoom, labels and small views.</summary>
 public class SettingsTests : GameTest {
 	const string Set = Cam + "setting/";
 

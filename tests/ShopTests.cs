@@ -1,6 +1,6 @@
 using Xunit;
 
-/// <summary>Job 15: shop and store (billing stand-in: nothing is paid unless the test says so).</summary>
+/// <summary>Shop and store (billing stand-in: nothing is paid unless the test says so).</summary>
 public class ShopTests : GameTest {
 	[Fact]
 	public void StoreAnswersShowTheirDialogsAndCoinPacksAddGold() {

@@ -48,7 +48,7 @@ public class SocialTests : GameTest {
 		return rows;
 	}
 
-	/// <summary>Job 4: Facebook sign-in — login fills name and picture and switches to logout; logout puts the guest back.</summary>
+	/// <summary>Facebook sign-in — login fills name and picture and switches to logout; logout puts the guest back.</summary>
 	[Fact]
 	public void SignInAndOutSwitchTheSettingsPanel() {
 		SignInAs("401", "Alice");
@@ -72,7 +72,7 @@ public class SocialTests : GameTest {
 		Assert.Equal("facebook", Pic(Set + "user_pic").name);
 	}
 
-	/// <summary>Job 4: signing in from the login menu records the extra permissions; they are asked again only when missing, and never when signed out.</summary>
+	/// <summary>Signing in from the login menu records the extra permissions; they are asked again only when missing, and never when signed out.</summary>
 	[Fact]
 	public void ExtraPermissionIsAskedOnlyWhenMissing() {
 		SignInAs("411", "Bob");
@@ -97,7 +97,7 @@ public class SocialTests : GameTest {
 		Assert.False(FB.IsLoggedIn);
 	}
 
-	/// <summary>Job 5: Friends ranking — after sign-in the board shows ranks 2 to 6 around the player (rank 4), whose score is the larger local one.</summary>
+	/// <summary>Friends ranking — after sign-in the board shows ranks 2 to 6 around the player (rank 4), whose score is the larger local one.</summary>
 	[Fact]
 	public void BoardShowsFiveRowsAroundThePlayer() {
 		PostFriends();
@@ -108,7 +108,7 @@ public class SocialTests : GameTest {
 		Assert.Equal(new[] { "F5102 9000005", "F5103 9000004", "Christop 9000010", "F5105 9000002", "F5106 9000001" }, Board());
 	}
 
-	/// <summary>Job 5: the top player sees the first five with the posted score when it is larger; an unranked player sees the last four and their own row, picture halved.</summary>
+	/// <summary>The top player sees the first five with the posted score when it is larger; an unranked player sees the last four and their own row, picture halved.</summary>
 	[Fact]
 	public void RankWindowsAndPlayerScore() {
 		PostFriends();
@@ -126,7 +126,7 @@ public class SocialTests : GameTest {
 		Assert.Equal(0.5f, Obj(Cam + "score/bottom/5/pic").transform.localScale.x);
 	}
 
-	/// <summary>Job 6: Share — a post the user declined only hides the wait overlay; sharing a cleared room signs in, posts the room to the feed and goes to the next room.</summary>
+	/// <summary>Share — a post the user declined only hides the wait overlay; sharing a cleared room signs in, posts the room to the feed and goes to the next room.</summary>
 	[Fact]
 	public void SharingARoomPostsAndGoesToTheNextRoom() {
 		PlayRoom(1, 4);
@@ -150,7 +150,7 @@ public class SocialTests : GameTest {
 		Assert.False(Shown(Cam + "wait"));
 	}
 
-	/// <summary>Job 6: sharing a cleared house posts the house and closes the popups back to the game.</summary>
+	/// <summary>Sharing a cleared house posts the house and closes the popups back to the game.</summary>
 	[Fact]
 	public void SharingAHousePostsItAndClosesThePopups() {
 		PlayRoom(2, 99);

@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 public class StartTests : GameTest {
-	/// <summary>Job 1: Start — music, sign-in ready, version, play or continue, the guest row with the stars.</summary>
+	/// <summary>Start — music, sign-in ready, version, play or continue, the guest row with the stars.</summary>
 	[Fact]
 	public void StartScreenComesUp() {
 		Utils.setGameData(12, 0);
@@ -26,7 +26,7 @@ public class StartTests : GameTest {
 		Assert.False(Shown(Cam + "main_menu/play"));
 	}
 
-	/// <summary>Job 2: Language — choosing a language saves it, reloads StartGame; texts, paths, ready-go and the invite follow.</summary>
+	/// <summary>Language — choosing a language saves it, reloads StartGame; texts, paths, ready-go and the invite follow.</summary>
 	[Fact]
 	public void ChosenLanguageIsSavedAndFollowed() {
 		Do("click " + Cam + "main_menu/language");
@@ -43,7 +43,7 @@ public class StartTests : GameTest {
 		Assert.True(Shown("ready_go_th(Clone)"));
 	}
 
-	/// <summary>Job 2: a saved language wins; with none saved the OS decides, and only "th" is kept, anything else is "en".</summary>
+	/// <summary>A saved language wins; with none saved the OS decides, and only "th" is kept, anything else is "en".</summary>
 	[Fact]
 	public void LanguageComesFromSavedThenOs() {
 		CultureInfo ui = CultureInfo.CurrentUICulture;
